@@ -15,6 +15,7 @@ public class GameTests
     {
         Console.SetIn(new StringReader(""));
         Console.SetOut(output);
+        Time.timeScale = 1;
         Program.Main();
     }
 
@@ -96,7 +97,7 @@ public class GameTests
         {
             Do("click Pause");
             Assert.DoesNotContain("swap", Do("tap"));
-            Do("click " + button);
+            Assert.DoesNotContain("[Resume]", Do("click " + button));
             Assert.Equal(1, Time.timeScale);
         }
     }
@@ -145,6 +146,11 @@ public class GameTests
         Object.FindObjectOfType<ScoreCounter>().count = 29;
         Meet("Square");
         Assert.True(ScoreCounter.yesItisten);
+        Do("click Pause");
+        Do("click Restart");
+        Assert.False(ScoreCounter.yesItisten);
+        Object.FindObjectOfType<ScoreCounter>().count = 29;
+        Meet("Square");
         Play(Safe, () => Next("Bonus", 0.45f) != null);
         var bonus = Meet("Bonus").gameObject;
         Assert.False(bonus.activeSelf);
@@ -175,13 +181,14 @@ public class GameTests
     public void EveryFifthGameEndedByAnEnemyShowsOneAd()
     {
         Assert.Contains("ads: initialize", output.ToString());
-        for (int n = 0; n < 5; n++)
+        var shown = "";
+        for (int n = 0; n < 10; n++)
         {
             Do("click Play");
             Meet("Enemy");
-            Do("wait 2");
+            shown += Do("wait 2").Split("ads: show video").Length - 1;
             Do("click Home");
         }
-        Assert.Single(output.ToString().Split('\n'), line => line == "ads: show video");
+        Assert.Matches("^0*1000010*$", shown);
     }
 }
