@@ -38,6 +38,7 @@ public class Object
     {
         var copy = Instantiate(original);
         copy.transform.position = position;
+        copy.transform.rotation = rotation;
         return copy;
     }
 
