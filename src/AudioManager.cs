@@ -8,7 +8,6 @@ public class AudioManager : MonoBehaviour
     public AudioSource backAudio;
     private void Awake()
     {
-        instanes = this;
         // Counts every AudioManager, including this one; a copy arriving with a reloaded scene
         // destroys itself so the first keeps playing.
         AudioManager[] backAudio = FindObjectsOfType<AudioManager>();
@@ -18,6 +17,7 @@ public class AudioManager : MonoBehaviour
         }
         else
         {
+            instanes = this;
             DontDestroyOnLoad(gameObject);
         }
     }
