@@ -4,20 +4,20 @@ using UnityEngine.UI;
 
 public class AudioManager : MonoBehaviour
 {
-    public static AudioManager instanes;
+    public static AudioManager instance;
     public AudioSource backAudio;
     private void Awake()
     {
         // Counts every AudioManager, including this one; a copy arriving with a reloaded scene
         // destroys itself so the first keeps playing.
-        AudioManager[] backAudio = FindObjectsOfType<AudioManager>();
-        if (backAudio.Length > 1)
+        AudioManager[] managers = FindObjectsOfType<AudioManager>();
+        if (managers.Length > 1)
         {
             Destroy(gameObject);
         }
         else
         {
-            instanes = this;
+            instance = this;
             DontDestroyOnLoad(gameObject);
         }
     }
