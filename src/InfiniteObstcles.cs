@@ -5,13 +5,13 @@ using UnityEngine.UI;
 public class InfiniteObstcles : MonoBehaviour
 {
     public GameObject[] ObstalePrefabs;
-    private int RadomIndex;
+    private int RandomIndex;
     public List<GameObject> poolingList;
 
     private void OnEnable()
     {
         // Clears the 30-point flag so a new run draws from the first nine obstacles only.
-        ScoreCounter.yesItisten = false;
+        ScoreCounter.reachedThirty = false;
     }
     // Start is called before the first frame update
     void Start()
@@ -40,20 +40,20 @@ public class InfiniteObstcles : MonoBehaviour
 
     {
 
-        if (ScoreCounter.yesItisten == true)
-            RadomIndex = Random.Range(0, ObstalePrefabs.Length);
+        if (ScoreCounter.reachedThirty == true)
+            RandomIndex = Random.Range(0, ObstalePrefabs.Length);
         else
-            RadomIndex = Random.Range(0, 9);
+            RandomIndex = Random.Range(0, 9);
 
         for (int L = 0; L < poolingList.Count; L++)
         {
             // Only an inactive obstacle is reset to x = 12, so one still scrolling is left in
             // place.
-            if (!poolingList[RadomIndex].activeInHierarchy)
+            if (!poolingList[RandomIndex].activeInHierarchy)
             {
 
-                poolingList[RadomIndex].SetActive(true);
-                poolingList[RadomIndex].transform.position = new Vector3(12, 0, 0);
+                poolingList[RandomIndex].SetActive(true);
+                poolingList[RandomIndex].transform.position = new Vector3(12, 0, 0);
             }
         }
     }

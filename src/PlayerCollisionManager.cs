@@ -47,7 +47,7 @@ public class PlayerCollisionManager : MonoBehaviour
 
             Iscollided = true;
             // Resets the 30-point flag so the next run starts with the basic obstacle set.
-            ScoreCounter.yesItisten = false;
+            ScoreCounter.reachedThirty = false;
         }
         
     }

@@ -13,7 +13,7 @@ public class ScoreCounter : MonoBehaviour
     /// <summary>
     /// Static flag set at 30 points that unlocks the full obstacle list in InfiniteObstcles.
     /// </summary>
-    public static bool yesItisten;
+    public static bool reachedThirty;
 
     // Start is called before the first frame update
     void Start()
@@ -33,7 +33,7 @@ public class ScoreCounter : MonoBehaviour
 
         // Exactly 30, so the flag turns on only while count equals 30.
         if (count == 30)
-            yesItisten = true;
+            reachedThirty = true;
 
         // Written every frame, so Lhighscore always holds the current run's score.
         PlayerPrefs.SetInt("Lhighscore", count);

@@ -145,10 +145,10 @@ public class GameTests
         Do("click Play");
         Object.FindObjectOfType<ScoreCounter>().count = 29;
         Meet("Square");
-        Assert.True(ScoreCounter.yesItisten);
+        Assert.True(ScoreCounter.reachedThirty);
         Do("click Pause");
         Do("click Restart");
-        Assert.False(ScoreCounter.yesItisten);
+        Assert.False(ScoreCounter.reachedThirty);
         Object.FindObjectOfType<ScoreCounter>().count = 29;
         Meet("Square");
         Play(Safe, () => Next("Bonus", 0.45f) != null);
@@ -157,7 +157,7 @@ public class GameTests
         Assert.Contains("play bonus", output.ToString());
         Assert.Contains("FloatingText=+5", Do("wait 0"));
         Meet("Enemy");
-        Assert.False(ScoreCounter.yesItisten);
+        Assert.False(ScoreCounter.reachedThirty);
     }
 
     [Fact]
