@@ -4,7 +4,7 @@ public class FiveplusScore : MonoBehaviour
 {
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player")
         {
             gameObject.SetActive(false);
         }

@@ -53,13 +53,13 @@ public class PlayerCollisionManager : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.gameObject.tag == "Score")
+        if (collision.gameObject.tag == "Score")
         {
             source2.PlayOneShot(clip2);
             Instantiate(ScoreParticles, collision.transform.position, Quaternion.identity);
             Instantiate(FloatingTextscore1, FloatingTextscore1.transform.position, Quaternion.identity);
         }
-        if (collision.gameObject.gameObject.tag == "Score2")
+        if (collision.gameObject.tag == "Score2")
         {
             sourec3.PlayOneShot(clip3);
             Instantiate(ScoreParticles2, collision.transform.position, Quaternion.identity);

@@ -12,7 +12,7 @@ public class ScoreObstacle : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.gameObject.tag == "Player")
+        if (collision.gameObject.tag == "Player")
         {
 
           
