@@ -26,11 +26,10 @@ public class PlayerSwapUPandDown : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && Time.timeScale == 1)
         {
             source1.PlayOneShot(playerswap, 1f);
-            Vector3 pos = transform.position;
 
             // Exact comparisons need y to be exactly ±0.25; at any other y a tap plays the sound
             // but does not move the player.
-            if (pos.y == 0.25f)
+            if (transform.position.y == 0.25f)
             {
                 transform.position = new Vector3(0, -0.25f, 0);
             }
